@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ArrowScript : MonoBehaviour
+{
+    public TargetObjectives tObjectives;
+    public Transform target;
+
+    void Awake()
+    {
+        // tObjectives is looked up only when target is already set in the Inspector.
+        if (target !=null)
+        tObjectives = GameObject.Find("LevelManager").GetComponent<TargetObjectives>();
+    }
+    void Start()
+    {
+       
+    }
+
+    void Update()
+    {
+        target = tObjectives.getNextObjective();
+		
+        if(target != null) {		
+		 transform.LookAt(target.position); // This'll rotate the arrow object only
+        }else{
+		   // With no objectives left, the arrow hides, which also stops this Update.
+		   gameObject.SetActive(false);
+		}
+    }
+}
