@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Moves the animal with its CharacterController. The touch handlers below set yaxis and xaxis, and
-/// Update applies them every frame.
+/// Update applies them every frame, xaxis together with the Horizontal axis.
 /// </summary>
 public class AnimalController : MonoBehaviour {
  
@@ -22,8 +22,7 @@ public class AnimalController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		xaxis = Input.GetAxis("Horizontal");
-		transform.Rotate(Vector3.up * xaxis * rotationSpeed * Time.deltaTime, Space.World);
+		transform.Rotate(Vector3.up * (xaxis + Input.GetAxis("Horizontal")) * rotationSpeed * Time.deltaTime, Space.World);
 		// SimpleMove ignores the y component and adds gravity itself. A yaxis of 1 moves forward,
 		// -1 moves backward and 0 stops.
 		cController.SimpleMove(transform.TransformDirection(Vector3.forward) * yaxis * movementSpeed * Time.deltaTime);	

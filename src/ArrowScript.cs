@@ -7,8 +7,6 @@ public class ArrowScript : MonoBehaviour
 
     void Awake()
     {
-        // tObjectives is looked up only when target is already set in the Inspector.
-        if (target !=null)
         tObjectives = GameObject.Find("LevelManager").GetComponent<TargetObjectives>();
     }
     void Start()

@@ -100,7 +100,7 @@ public class GameOver : MonoBehaviour
 			buttonClick.Play ();
 		}
 		
-		Application.LoadLevel (1);
+		Application.LoadLevel (0);
 	}
 	
 	public void OnRestart()

@@ -49,7 +49,7 @@ public class LevelSelection : MonoBehaviour
 	
 	public void SelectLevel(Button button)
 	{
-		// Locked buttons, whose overlay is still active, are ignored.
+		// Locked buttons, whose overlay is still active, open the locked notice instead.
 		if (!GameObject.Find(button.name).transform.GetChild(0).gameObject.activeSelf)
 		{
 			PlayerPrefs.SetInt ("LevelID", (int.Parse(button.name)));
@@ -58,6 +58,10 @@ public class LevelSelection : MonoBehaviour
 				if(i != int.Parse(button.name))
 					GameObject.Find(i.ToString()).GetComponent<Image>().sprite = Resources.Load<Sprite>("2D/LevelSelection/" + i + "_1");
 			}
+		}
+		else
+		{
+			locked.SetActive (true);
 		}
 	}
 	
