@@ -11,10 +11,10 @@ public static class Host
 {
 	public static readonly string[] buildOrder = { "MainMenu", "CarSelection", "LevelSelection", "Gameplay", "GameOver" };
 
-	public static void Start () {
+	public static void Start (string scene = "MainMenu") {
 		Engine.buildOrder = buildOrder;
 		Engine.buildScene = Build;
-		Engine.Load (0);
+		Engine.Load (Array.IndexOf (buildOrder, scene));
 	}
 
 	static GameObject Make (string name, bool active = true, GameObject parent = null) {
