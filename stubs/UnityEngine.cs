@@ -61,7 +61,7 @@ namespace UnityEngine {
 		public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
 	}
 
-	public enum Space { World, Self }
+	public enum Space { World }
 
 	/// <summary>Position and a turn about the up axis (yaw, in degrees), both relative to the parent.</summary>
 	public class Transform : Component {
@@ -135,7 +135,6 @@ namespace UnityEngine {
 	public class Animation : Component {
 		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public bool isPlaying;
 		public List<AnimationClip> clips = new List<AnimationClip>();
 		AnimationClip played;
 
@@ -143,9 +142,9 @@ namespace UnityEngine {
 		public void Play() {
 			if (clip != played) Debug.Log(gameObject.name + " plays " + clip.name);
 			played = clip;
-			isPlaying = true;
 		}
-		public void Stop() { isPlaying = false; }
+		// Play starts its clip from the beginning, so stopping first shows nothing of its own.
+		public void Stop() {}
 	}
 
 	public enum KeyCode { None, Escape }
