@@ -152,7 +152,7 @@ public class CartManager : MonoBehaviour
 			{
             carts[GameConstants.selectedCart].transform.GetChild (10).transform.localPosition = new Vector3 (-0.25f, 2.69f, -6.56f);
 			}
-        carts[GameConstants.selectedCart].transform.GetChild (10).transform.localRotation = new Quaternion (0f, 0f, 0f, 0f);
+        carts[GameConstants.selectedCart].transform.GetChild (10).transform.localRotation = new Quaternion (0f, 0f, 0f, 1f);
         carts[GameConstants.selectedCart].transform.GetChild (2).gameObject.SetActive (false);
         carts[GameConstants.selectedCart].transform.GetChild (1).gameObject.SetActive (false);
 

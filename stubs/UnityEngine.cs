@@ -88,10 +88,14 @@ namespace UnityEngine {
 			set => localPosition = parent == null ? value : Turn(value - parent.position, -parent.worldYaw);
 		}
 
-		// Only the turn about the up axis is kept, read from an unnormalised quaternion as Unity does.
+		// Only the turn about the up axis is kept, read from an unnormalised quaternion as Unity does. A
+		// zero quaternion is no rotation: it is reported and the turn stays as it was.
 		public Quaternion localRotation {
 			get { double r = yaw * Math.PI / 360; return new Quaternion(0, (float)Math.Sin(r), 0, (float)Math.Cos(r)); }
-			set => yaw = (float)(Math.Atan2(value.y, value.w) * 360 / Math.PI);
+			set {
+				if (value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0) { Debug.Log(name + ": invalid rotation (0, 0, 0, 0)"); return; }
+				yaw = (float)(Math.Atan2(value.y, value.w) * 360 / Math.PI);
+			}
 		}
 
 		public void Rotate(Vector3 eulers, Space relativeTo) { yaw += eulers.y; }
