@@ -92,7 +92,7 @@ public static class Host
 			Clips (cart);
 			AnimalController animal = cart.AddComponent<AnimalController> ();
 			animal.rotationSpeed = 90f;
-			animal.movementSpeed = 300f;
+			animal.movementSpeed = 6f;
 			GameObject views = Make ("Views", true, cart);
 			for (int v = 1; v <= 3; v++) Make ("View" + v, false, views);
 			Make ("Reverse1", false, cart);

@@ -25,7 +25,7 @@ public class AnimalController : MonoBehaviour {
 		transform.Rotate(Vector3.up * (xaxis + Input.GetAxis("Horizontal")) * rotationSpeed * Time.deltaTime, Space.World);
 		// SimpleMove ignores the y component and adds gravity itself. A yaxis of 1 moves forward,
 		// -1 moves backward and 0 stops.
-		cController.SimpleMove(transform.TransformDirection(Vector3.forward) * yaxis * movementSpeed * Time.deltaTime);	
+		cController.SimpleMove(transform.TransformDirection(Vector3.forward) * yaxis * movementSpeed);	
 		
 	}
 	

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Replays a clip on this object's Animation every frame, choosing it from ac.yaxis.
+/// Plays a clip on this object's Animation every frame, choosing it from ac.yaxis. The idle clip is
+/// started again only when it is not playing, so it is not held on its first frame.
 /// </summary>
 public class AnimatingDogs : MonoBehaviour {
 	Animation animation;
@@ -20,7 +21,7 @@ public class AnimatingDogs : MonoBehaviour {
 		gameObject.GetComponent<Animation>().wrapMode = WrapMode.Loop;	
 	 }
 	 
-	 if(ac.yaxis == 0f) {
+	 if(ac.yaxis == 0f && !animation.IsPlaying("Idled")) {
 		animation.Stop();
 		animation.clip = animation.GetClip("Idled");
 		animation.Play();

@@ -147,8 +147,9 @@ namespace UnityEngine {
 			if (clip != played) Debug.Log(gameObject.name + " plays " + clip.name);
 			played = clip;
 		}
-		// Play starts its clip from the beginning, so stopping first shows nothing of its own.
-		public void Stop() {}
+		// Play lets a clip that is already playing go on; after Stop it starts the clip from the beginning.
+		public void Stop() { played = null; }
+		public bool IsPlaying(string name) => played != null && played.name == name;
 	}
 
 	public enum KeyCode { None, Escape }

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -41,17 +42,21 @@ public class GameplayTests : GameTest
 	[Fact]
 	public void ForwardAndBackwardRunTheAnimal () {
 		Open ("Gameplay");
-		Run ("onPressForwardDown", "frames 9");
-		Assert.True (Cart.position.z > 1f);
+		// The press and 49 frames make one second: the animal runs movementSpeed units in it.
+		Run ("onPressForwardDown", "frames 49");
+		Assert.Equal (Find ("Cart1").GetComponent<AnimalController> ().movementSpeed, Cart.position.z, 3);
 		Assert.Equal ("Run", Clip ("Cart1"));
 		Assert.Equal (WrapMode.Loop, Find ("Cart1").GetComponent<Animation> ().wrapMode);
 		Assert.Equal ("Run", Clip ("Dog"));
+		int released = log.ToString ().Length;
 		Run ("onPressForwardUp");
 		float z = Cart.position.z;
 		Run ("frames 5");
 		Assert.Equal (z, Cart.position.z);
 		Assert.Equal ("Idled", Clip ("Cart1"));
 		Assert.Equal ("Idled", Clip ("Dog"));
+		// The idle clip starts once and plays on; it is not restarted each frame.
+		Assert.Single (Regex.Matches (log.ToString ().Substring (released), "Dog plays Idled"));
 		Run ("onPressBackwardDown", "frames 5");
 		Assert.True (Cart.position.z < z);
 		Assert.True (On ("Reverse1") && On ("Reverse2"));
