@@ -12,7 +12,6 @@ public class AnimalController : MonoBehaviour {
 	public float movementSpeed;
 	CharacterController cController;
 	Animation animation;
-	Vector3 v;
 	
 	// Use this for initialization
 	void Start () {
@@ -34,7 +33,6 @@ public class AnimalController : MonoBehaviour {
 	/// to Idled.
 	/// </summary>
 	public void onPressForwardDown() {
-		yaxis = 0.2f;
 		yaxis = 1f;
 		animation.clip = animation.GetClip("Run");
 		animation.Play();
