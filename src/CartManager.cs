@@ -119,8 +119,7 @@ public class CartManager : MonoBehaviour
 	}
 
 	public void onPressForwardDown() {
-        carts[GameConstants.selectedCart].gameObject.SetActive(true);
-        carts[GameConstants.selectedCart].gameObject.SetActive(true);
+        carts[GameConstants.selectedCart].SetActive(true);
         carts[GameConstants.selectedCart].GetComponent<AnimalController>().onPressForwardDown();
 	}
 
