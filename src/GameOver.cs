@@ -75,7 +75,7 @@ public class GameOver : MonoBehaviour
 			}
 			else
 			{
-				PlayerPrefs.SetInt ("CallRU", (PlayerPrefs.GetInt ("CallRU") + 1));
+				PlayerPrefs.SetInt ("CallRU", PlayerPrefs.GetInt ("CallRU") + 1);
 			}
 
 			if (PlayerPrefs.GetInt ("CallRU") == 3)
@@ -86,7 +86,7 @@ public class GameOver : MonoBehaviour
 		}
 		else if (PlayerPrefs.GetString ("GameOver").Contains ("Time'sUp"))
 		{
-			GameObject.Find ("Tag").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("2D/GameOver/Time's" + "Up");
+			GameObject.Find ("Tag").GetComponent<Image> ().sprite = Resources.Load<Sprite> ("2D/GameOver/Time'sUp");
 			GameObject.Find ("Restart_1").SetActive (false);
 			GameObject.Find ("Next").SetActive (false);
 			nextButton.SetActive (false);

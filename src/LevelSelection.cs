@@ -52,7 +52,7 @@ public class LevelSelection : MonoBehaviour
 		// Locked buttons, whose overlay is still active, open the locked notice instead.
 		if (!GameObject.Find(button.name).transform.GetChild(0).gameObject.activeSelf)
 		{
-			PlayerPrefs.SetInt ("LevelID", (int.Parse(button.name)));
+			PlayerPrefs.SetInt ("LevelID", int.Parse(button.name));
 			GameObject.Find(button.name).GetComponent<Image>().sprite = Resources.Load<Sprite>("2D/LevelSelection/" + button.name + "_2");
 			for (int i = 1; i <= 10; i++) {
 				if(i != int.Parse(button.name))

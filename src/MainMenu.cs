@@ -79,7 +79,7 @@ public class MainMenu : MonoBehaviour
 			buttonClick.Play ();
 		}
 		
-		exitDialog.SetActive(false);;
+		exitDialog.SetActive(false);
 		Time.timeScale = 1;
 	}
 
